@@ -31,7 +31,7 @@ namespace DalmeTia.Radio.Logging
 		public void Warn(string p_format, params object[] p_args)
 		{
 			Console.Out.WriteLine(string.Format(DateTime.Now.ToString("dd HH:mm:ss") +
-			                                    " ERR " + p_format, p_args));
+			                                    " WRN " + p_format, p_args));
 		}
 
 		public void Error(string p_format, params object[] p_args)

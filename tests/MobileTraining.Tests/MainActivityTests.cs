@@ -57,7 +57,7 @@ namespace MobileTraining.Tests
             var view = Start();
 
             Assert.True(view.WebViewClient.ShouldOverrideUrlLoading(view, "valmenia:put_score?level=2&challenge=1&score=120&started=1000"));
-            Assert.Equal("javascript: update_scores([ { X: 150, Y: 300, W: 100, S: '120 pts' }, ]);", view.Url);
+            Assert.Equal("javascript: update_scores([ { X: 150, Y: 300, W: 100, S: '120 pts' } ]);", view.Url);
             Assert.False(view.WebViewClient.ShouldOverrideUrlLoading(view, "http://localhost/"));
         }
 
@@ -70,11 +70,12 @@ namespace MobileTraining.Tests
         }
 
         [Fact]
-        public void InfoWritesTimeTagAndFormattedArguments()
+        public void InfoAndWarnWriteTimeTagAndFormattedArguments()
         {
             var log = Capture(() => Logger.GetInstance().Info("{0} of {1}", 3, "level"));
 
             Assert.Matches(@"^\d\d \d\d:\d\d:\d\d INF 3 of level\r?\n$", log);
+            Assert.Matches(@"^\d\d \d\d:\d\d:\d\d WRN 4 of level\r?\n$", Capture(() => Logger.GetInstance().Warn("{0} of {1}", 4, "level")));
         }
 
         [Fact]
@@ -89,7 +90,7 @@ namespace MobileTraining.Tests
             }
 
             Assert.StartsWith("javascript: update_scores([ { X: 50, Y: 300, W: 100, S: '5 pts' }, { X: 50, Y: 320, W: 100, S: '10 pts' },", view.Url);
-            Assert.EndsWith("{ X: 50, Y: 460, W: 100, S: '80 pts' }, ]);", view.Url);
+            Assert.EndsWith("{ X: 50, Y: 460, W: 100, S: '80 pts' } ]);", view.Url);
             Assert.DoesNotContain("'1 pts'", view.Url);
         }
 

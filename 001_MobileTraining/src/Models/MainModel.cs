@@ -143,7 +143,7 @@ namespace MobileTraining.Models
                 x = 50 + 100 * i;
             }
 
-            res.LastOrDefault().TrimEnd(new[] { ',' });
+            res[res.Count - 1] = res.LastOrDefault().TrimEnd(new[] { ',' });
 
             res.Add("]);");
 
