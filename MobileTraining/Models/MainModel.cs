@@ -92,8 +92,7 @@ namespace MobileTraining.Models
                     // until fewer than 10 remain, so each level keeps at most 9.
                     while (m_scores[level].Count >= 10)
                     {
-                        var scores = m_scores[level];
-                        m_scores[level].Remove(scores.LastOrDefault());
+                        m_scores[level].Remove(m_scores[level].LastOrDefault());
                     }
 
                     //save
@@ -126,15 +125,15 @@ namespace MobileTraining.Models
 
                 if (m_scores.ContainsKey(i))
                 {
-                    var text = m_scores[i];
+                    var scores = m_scores[i];
 
-                    for (int j = 0; j < text.Count; j++)
+                    for (int j = 0; j < scores.Count; j++)
                     {
                         // Stored scores are already positive, so this check mainly guards entries
                         // loaded from storage.
-                        if (text[j].Score > 0)
+                        if (scores[j].Score > 0)
                         {
-                            res.Add("{ X: " + x.ToString() + ", Y: " + y.ToString() + ", W: " + w.ToString() + ", S: '" + text[j].Score.ToString() + " pts' },");
+                            res.Add("{ X: " + x.ToString() + ", Y: " + y.ToString() + ", W: " + w.ToString() + ", S: '" + scores[j].Score.ToString() + " pts' },");
                             y += 20;
                         }
                     }
