@@ -33,7 +33,7 @@ namespace MobileTraining.Models
 
                 return new ScoreModel(level, score, challenge, started.ToLocalTime());
             }
-            catch ( Exception ex) {
+            catch (Exception) {
                 return null;
             }
         }
